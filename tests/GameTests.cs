@@ -61,10 +61,18 @@ public class GameTests
     [Fact]
     public void DialsPilotTheBoat()
     {
-        Run(Map + Dive + "look 53 6|drag 0 -1 10|look -27 10|drag 0 -1 20|frames 30");
+        Run(Map + Dive + "look 53 6|drag 0 -1 3|look -27 10|drag 0 -1 20|frames 30");
         var boat = Game.boat.transform;
         Assert.InRange(boat.position.y, -14, -6);
         Assert.True(boat.position.z > 5 && boat.forward.x > 0.2f);
+        float Heading() => MathF.Atan2(boat.forward.x, boat.forward.z);
+        float start = Heading();
+        Time.deltaTime = 0.05f;
+        Run("frames 20");
+        Time.deltaTime = 0.1f;
+        float second = Heading();
+        Run("frames 10");
+        Assert.Equal(second - start, Heading() - second, 2);
     }
 
     [Fact]
@@ -89,13 +97,13 @@ public class GameTests
     }
 
     [Fact]
-    public void SharkBumpsPlayNoSoundAndNeverReload()
+    public void SharkBumpsPlayNoSoundButWearDownTheHull()
     {
         Run(Map);
         var first = Game.boat;
         (Game.shark.speed, Game.shark.transform.position) = (0, new Vector3(0, 0, 15));
         Assert.DoesNotContain("sound", Run(Throttle + "frames 150"));
-        Assert.Same(first, Game.boat);
+        Assert.NotSame(first, Game.boat);
     }
 
     [Fact]

@@ -15,7 +15,7 @@ public class Floatation : MonoBehaviour {
 	public RotateDial throttle;
     public Light l;
 
-	float rotationSpeed = 0.52358335f;
+	float rotationSpeed = 31.415f;
 
     public float damageThreshold = 1f;
     public float maxDamageThreshold = 8f;
@@ -56,7 +56,7 @@ public class Floatation : MonoBehaviour {
         }
         move += transform.forward*currentForward*Time.deltaTime;
         float rotOut = Mathf.Clamp(currentForward / baseSpeed,-1,1);
-        transform.Rotate(0,rotationSpeed*rotOut*rudder.GetValue(),0);
+        transform.Rotate(0,rotationSpeed*rotOut*rudder.GetValue()*Time.deltaTime,0);
 
         
         cc.Move(move);
@@ -69,7 +69,6 @@ public class Floatation : MonoBehaviour {
         {
             integrity--;
             Debug.Log(integrity);
-            return;
         }
         else
         {
@@ -81,13 +80,13 @@ public class Floatation : MonoBehaviour {
                 float alpha = (scaledDmg - damageThreshold) / (maxDamageThreshold - damageThreshold);
                 int damage = Mathf.RoundToInt(alpha * (maxDamage - minDamage) + minDamage);
                 integrity-= damage;
-                if (integrity < 30) { l.color = Color.red; }
-                if (integrity <= 0)
-                {
-                    Application.LoadLevel("map");
-                }
                 audio.Play();
             }
+        }
+        if (integrity < 30) { l.color = Color.red; }
+        if (integrity <= 0)
+        {
+            Application.LoadLevel("map");
         }
 
         if (Vector3.Dot(h.normal, Vector3.up) > 0.3 && depthSpeed < 0)
