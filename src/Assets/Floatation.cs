@@ -20,9 +20,9 @@ public class Floatation : MonoBehaviour {
     public float damageThreshold = 1f;
     public float maxDamageThreshold = 8f;
     public int minDamage = 5, maxDamage = 20;
-    int integrity = 3*MAXie;
+    int integrity = 3*maxHit;
 
-    const int MAXie = 20;
+    const int maxHit = 20;
 
     // Use this for initialization
     void Start () {
