@@ -41,8 +41,8 @@ public class RotateDial : MonoBehaviour
 
     public void Grab(Vector3 pos)
     {
-        Vector3 forgrab = transform.InverseTransformPoint(pos);
-        if (forgrab.sqrMagnitude < minGrabRad * minGrabRad)
+        Vector3 localGrab = transform.InverseTransformPoint(pos);
+        if (localGrab.sqrMagnitude < minGrabRad * minGrabRad)
         {
             Release();
         }
@@ -50,11 +50,11 @@ public class RotateDial : MonoBehaviour
         {
             if(lastGrab == Vector2.zero)
             {
-                lastGrab.x = Vector3.Dot(forgrab, tan1);
-                lastGrab.y = Vector3.Dot(forgrab,tan2);
+                lastGrab.x = Vector3.Dot(localGrab, tan1);
+                lastGrab.y = Vector3.Dot(localGrab,tan2);
             }
             else{
-                Vector2 curr = new Vector2(Vector3.Dot(forgrab, tan1),Vector3.Dot(forgrab,tan2));
+                Vector2 curr = new Vector2(Vector3.Dot(localGrab, tan1),Vector3.Dot(localGrab,tan2));
                 Vector2 diff = curr - lastGrab;
                 Vector2 mid = curr * .5f + lastGrab * .5f;
 
