@@ -63,7 +63,7 @@ public class RotateDial : MonoBehaviour
 
                 Vector2 ptangent = new Vector2(-mid.y, mid.x);//cross is (-b,a)
                 float rotChange = Vector2.Dot(ptangent,diff);
-                float newRot = Mathf.Clamp(currentRotation + 57.29747f * rotChange / radius, minRotate, maxRotate);
+                float newRot = Mathf.Clamp(currentRotation + Mathf.Rad2Deg * rotChange / radius, minRotate, maxRotate);
                 transform.GetChild(0).Rotate(outVec, newRot - currentRotation);
                 currentRotation = newRot;
                 lastGrab = curr;
